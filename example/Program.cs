@@ -6,7 +6,7 @@ using static WindowsApplication1.Module1;
 namespace WindowsApplication1
 {
     /// <summary>
-    /// The example caller: uses each job of Module1 once and keeps its fields in step.
+    /// The example caller: uses each call of Module1 once and keeps its fields in step.
     /// </summary>
     [StandardModule]
     sealed internal class Program

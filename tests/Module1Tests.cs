@@ -5,7 +5,7 @@ using static WindowsApplication1.Module1;
 
 namespace WindowsApplication1
 {
-    // One test a job, in one class: the port is shared by the whole process.
+    // One class, as the port is shared by the whole process.
     public class Module1Tests
     {
         private static void Open(string mode = "COM1:9600,N,8,1")
