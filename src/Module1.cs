@@ -27,9 +27,9 @@ namespace WindowsApplication1
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern int OPENCOM([MarshalAs(UnmanagedType.VBByRefStr)] ref string OpenString);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern void TIMEOUTS(int b);
+        public static extern void TIMEOUTS(int ms);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern void BUFFERSIZE(int b);
+        public static extern void BUFFERSIZE(int size);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern void CLOSECOM();
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
@@ -47,11 +47,11 @@ namespace WindowsApplication1
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern int OUTBUFFER();
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern void DTR(int b);
+        public static extern void DTR(int on);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern void RTS(int b);
+        public static extern void RTS(int on);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern void TXD(int b);
+        public static extern void TXD(int on);
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern int CTS();
         [DllImport("RSCOM", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]

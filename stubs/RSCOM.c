@@ -40,8 +40,8 @@ int OPENCOM(char *s)
     return opened = 1;
 }
 
-void TIMEOUTS(int b) { timeout = b; }
-void BUFFERSIZE(int b) { bufsize = b < SZ ? b : SZ; }
+void TIMEOUTS(int ms) { timeout = ms; }
+void BUFFERSIZE(int size) { bufsize = size < SZ ? size : SZ; }
 void CLOSECOM(void) { opened = rxn = txn = 0; }
 
 void SENDBYTE(int d)
@@ -74,9 +74,9 @@ char *READSTRING(void)
 void CLEARBUFFER(void) { pump(); rxn = 0; }
 int INBUFFER(void) { pump(); return rxn; }
 int OUTBUFFER(void) { pump(); return txn; }
-void DTR(int b) { dtr = b != 0; }
-void RTS(int b) { rts = b != 0; }
-void TXD(int b) { txd = b != 0; }
+void DTR(int on) { dtr = on != 0; }
+void RTS(int on) { rts = on != 0; }
+void TXD(int on) { txd = on != 0; }
 int CTS(void) { return opened && rts; }
 int DSR(void) { return opened && dtr; }
 int RI(void) { return opened && txd; }
